@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class Sensor : MonoBehaviour
+{
+	[Header("Sensor settings")]
+	public int range = 5;
+	public Resource resourceType;
+	public bool activated;
+	
+	[Header("Sensor sphere animation settings")]
+	public float upperLimit = 0.6f;
+	public float lowerLimit = 0.1f;
+	public float interator = 0.009f;
+	float i;
+	bool maxReached;
+	
+	// Use this for initialization
+	void Start ()
+	{
+		// range is added to the scale set in the editor instead of replacing it.
+		transform.localScale += new Vector3(range,range,range);
+	}
+	
+	/// <summary>
+	/// Steps i up to upperLimit, then down to lowerLimit, by interator each frame.
+	/// </summary>
+	void sensorAnimation()
+	{
+		if(i < lowerLimit)
+		{
+			i+=interator;
+			maxReached = false;
+		}
+		else if(maxReached && i < upperLimit)
+		{
+			i-= interator;
+		}
+		else if(i > upperLimit)
+		{
+			i-= interator;
+			maxReached = true;
+		}
+		else if(i < upperLimit)
+		{
+			i+=interator;
+		}
+	}
+
+	// Update is called once per frame
+	void Update ()
+	{
+		if (Input.GetKeyDown (KeyCode.I)) {
+			activated = !activated;
+			// Color takes values from 0 to 1, so the red, green and blue values above 1 are out of
+			// that range.
+			GetComponent<Renderer>().material.color = new Color(154, 7, 65, activated ? 1f : 0f);
+		}
+		
+		if (activated)
+		{
+			GetComponent<Renderer>().material.color = new Color(154, 7, 65, i);
+			sensorAnimation();
+		}
+	}
+}
