@@ -87,11 +87,11 @@ public class EnergyLevel : MonoBehaviour
     void checkEnergyLevel()
     {
 		// Reaching zero calls die every frame it stays at zero, because energy is reset to 0
-		// rather than refilled.
+		// rather than refilled; Health ignores the calls after the first.
 		if (CurEnergy <= 0)
 		{
 			//Inform the player that it is dead!
-			GameObject.Find ("Health").GetComponent<Health> ().die ();
+			GameObject.Find ("PlayerHealth").GetComponent<Health> ().die ();
 			
 			//Reset energy level!
 			CurEnergy = 0;

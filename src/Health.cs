@@ -78,6 +78,8 @@ public class Health : MonoBehaviour
 	 * Game over, restarts the game after 5 seconds
 	 */
 	public void die() {
+		// Already dead: another call would set the timer's Interval again and hold the restart back.
+		if (m_death) return;
 		m_death = true;
 		Debug.LogError("<< GAME OVER >>");
 		deathCam.enabled = true;

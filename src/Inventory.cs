@@ -129,9 +129,8 @@ public class Inventory : MonoBehaviour
 	public void reset() {
 		this.Upgrades = new bool[2];
 		for (int i = 0; i < 2; ++i) {
-			// reset marks every upgrade as crafted, so craft returns false until these flags are
-			// cleared.
-			this.Upgrades[i] = true;
+			// reset leaves nothing crafted, so every upgrade can be crafted once.
+			this.Upgrades[i] = false;
 		}
 
 		this.Resources = new int[3];

@@ -143,7 +143,9 @@ namespace UnityEngine
 
 	public static class Random
 	{
-		static readonly System.Random generator = new System.Random();
+		static System.Random generator = new System.Random();
+
+		public static void InitState(int seed) => generator = new System.Random(seed);
 
 		// From 0 to 1, both included.
 		public static float value => (float) (generator.Next() / (double) (int.MaxValue - 1));
