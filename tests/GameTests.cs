@@ -89,6 +89,21 @@ public class GameTests
 	}
 
 	[Fact]
+	public void EnergyBarEasesToTheLevelAndPulsesWhenLow()
+	{
+		Play.Load(0);
+		EnergyLevel energy = Play.Drone.GetComponent<EnergyLevel>();
+		Transform slider = GameObject.Find("EnergyBar").transform.FindChild("RI_Slider");
+		energy.CurEnergy = 2000;
+		Play.Run(200);
+		Assert.Equal((float) energy.CurEnergy / energy.MaxEnergy, slider.localScale.y, 2);
+		float widest = 0;
+		for (int i = 0; i < 30; i++, Play.Run(1))
+			widest = Math.Max(widest, slider.localScale.x);
+		Assert.InRange(widest, 0.85f, 0.951f);
+	}
+
+	[Fact]
 	public void SensorAndCarryingCostExtraEnergy()
 	{
 		Play.Load(0);
