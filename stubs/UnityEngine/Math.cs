@@ -23,9 +23,9 @@ namespace UnityEngine
 		public static Vector3 right => new Vector3(1, 0, 0);
 		public static Vector3 forward => new Vector3(0, 0, 1);
 
-		public float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
+		internal float this[int axis] => axis == 0 ? x : axis == 1 ? y : z;
 
-		public float magnitude => (float) Math.Sqrt(x * x + y * y + z * z);
+		internal float magnitude => (float) Math.Sqrt(x * x + y * y + z * z);
 
 		public void Normalize()
 		{
@@ -65,7 +65,7 @@ namespace UnityEngine
 			set { this = AngleAxis(value.y, Vector3.up) * AngleAxis(value.x, Vector3.right) * AngleAxis(value.z, Vector3.forward); }
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
+		internal static Quaternion AngleAxis(float angle, Vector3 axis)
 		{
 			axis.Normalize();
 			double half = angle * Math.PI / 360;
@@ -73,7 +73,7 @@ namespace UnityEngine
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float) Math.Cos(half));
 		}
 
-		public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
+		internal static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion(
 			a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -145,7 +145,8 @@ namespace UnityEngine
 	{
 		static System.Random generator = new System.Random();
 
-		public static void InitState(int seed) => generator = new System.Random(seed);
+		// For the tests only: a fixed seed.
+		internal static void InitState(int seed) => generator = new System.Random(seed);
 
 		// From 0 to 1, both included.
 		public static float value => (float) (generator.Next() / (double) (int.MaxValue - 1));

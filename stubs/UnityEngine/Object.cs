@@ -87,7 +87,7 @@ namespace UnityEngine
 
 		public bool activeSelf => active;
 
-		public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+		internal bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
 		public void SetActive(bool value) => active = value;
 
@@ -181,7 +181,7 @@ namespace UnityEngine
 
 		public Transform parent { get; private set; }
 
-		public Transform root => parent == null ? this : parent.root;
+		internal Transform root => parent == null ? this : parent.root;
 
 		public Vector3 position
 		{

@@ -48,7 +48,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		public const float gravity = 9.81f;
+		internal const float gravity = 9.81f;
 
 		// Finds the nearest box that the ray enters within the distance and layer mask; boxes that
 		// hold the origin are skipped.

@@ -17,7 +17,7 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public bool isPlaying;
-		public float time;
+		internal float time;
 
 		public void Rewind() => time = 0;
 
