@@ -77,7 +77,7 @@ public static class Program
 		return screen;
 	}
 
-	static string Hud(string bar) => GameObject.Find(bar).GetComponentInChildren<UnityEngine.UI.Text>().text;
+	public static string Hud(string bar) => GameObject.Find(bar).GetComponentInChildren<UnityEngine.UI.Text>().text;
 
 	static string DemoScreen()
 	{

@@ -46,11 +46,11 @@ public class GameTests
 		Play.Key(KeyCode.P, 100);
 		Play.Fly("Horizontal", 100);
 		Play.Fly("Vertical", 40);
-		string health = Play.Hud("HealthBar");
+		string health = Program.Hud("HealthBar");
 		Play.Key(KeyCode.P, 150);
 		Assert.False(food);
 		Assert.Equal(0, inventory.Resources[(int) Resource.Food]);
-		Assert.Equal(int.Parse(health) + 1, int.Parse(Play.Hud("HealthBar")));
+		Assert.Equal(int.Parse(health) + 1, int.Parse(Program.Hud("HealthBar")));
 	}
 
 	[Fact]
@@ -83,7 +83,7 @@ public class GameTests
 		Assert.True(energy.CurEnergy < energy.MaxEnergy - 700);
 		Play.Key(KeyCode.L, 100);
 		Assert.InRange(energy.CurEnergy, energy.MaxEnergy - 100, energy.MaxEnergy);
-		Assert.Equal(energy.CurEnergy.ToString(), Play.Hud("EnergyBar"));
+		Assert.Equal(energy.CurEnergy.ToString(), Program.Hud("EnergyBar"));
 		Assert.InRange(Play.Drone.transform.position.y, 49.5f, 50.5f);
 		Assert.True(Play.Drone.GetComponent<QuadroController>().enabled);
 	}
@@ -123,7 +123,7 @@ public class GameTests
 	{
 		Play.Load(0);
 		Play.Run(2550);
-		Assert.Equal("0", Play.Hud("HealthBar"));
+		Assert.Equal("0", Program.Hud("HealthBar"));
 		Assert.True(Play.Get<Camera>("DeathCam").enabled);
 		Assert.False(Play.Get<Camera>("Main Camera").enabled);
 		Assert.True(Play.Get<ParticleSystem>("Blood").isPlaying);

@@ -44,8 +44,6 @@ static class Play
 
 	public static GameObject Drone => GameObject.Find("Quadrocopter");
 
-	public static string Hud(string bar) => GameObject.Find(bar).GetComponentInChildren<UnityEngine.UI.Text>().text;
-
 	// Runs frames in real time, as the example does, until the level is built again (at most 8 s).
 	public static bool Restarted()
 	{

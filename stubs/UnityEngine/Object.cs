@@ -36,11 +36,11 @@ namespace UnityEngine
 			GameObject copy = Copy((GameObject) original, null, map);
 			copy.transform.localPosition = position;
 			copy.transform.localRotation = rotation;
-			foreach (Object o in map.Values)
-				for (Type t = o.GetType(); o is Component && !(o is Transform) && t != typeof(Component); t = t.BaseType)
+			foreach (Component c in map.Values.OfType<Component>().Where(c => !(c is Transform)))
+				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (f.GetValue(o) is Object inner && map.TryGetValue(inner, out Object moved))
-							f.SetValue(o, moved);
+						if (f.GetValue(c) is Object inner && map.TryGetValue(inner, out Object moved))
+							f.SetValue(c, moved);
 			return copy;
 		}
 

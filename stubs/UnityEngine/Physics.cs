@@ -57,10 +57,10 @@ namespace UnityEngine
 			direction.Normalize();
 			hitInfo = default(RaycastHit);
 			float nearest = float.PositiveInfinity;
-			foreach (Collider c in Colliders())
+			foreach (Collider c in Colliders().Where(c => (layerMask & (1 << c.gameObject.layer)) != 0))
 			{
 				float enter = Enter(c, origin, direction);
-				if ((layerMask & (1 << c.gameObject.layer)) != 0 && enter <= maxDistance && enter < nearest)
+				if (enter <= maxDistance && enter < nearest)
 				{
 					nearest = enter;
 					hitInfo = new RaycastHit { distance = enter, point = origin + direction * enter, collider = c, rigidbody = c.GetComponentInParent<Rigidbody>() };
