@@ -32,6 +32,7 @@ public class QuadroController : MonoBehaviour
 	void Start ()
 	{
 		location = this.transform.localPosition;
+		height = location.y;
 	}
 
 

@@ -51,14 +51,13 @@ public class Sensor : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.I)) {
 			activated = !activated;
-			// Color takes values from 0 to 1, so the red, green and blue values above 1 are out of
-			// that range.
-			GetComponent<Renderer>().material.color = new Color(154, 7, 65, activated ? 1f : 0f);
+			// Color takes values from 0 to 1, so the red, green and blue bytes are divided by 255.
+			GetComponent<Renderer>().material.color = new Color(154 / 255f, 7 / 255f, 65 / 255f, activated ? 1f : 0f);
 		}
 		
 		if (activated)
 		{
-			GetComponent<Renderer>().material.color = new Color(154, 7, 65, i);
+			GetComponent<Renderer>().material.color = new Color(154 / 255f, 7 / 255f, 65 / 255f, i);
 			sensorAnimation();
 		}
 	}

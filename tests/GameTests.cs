@@ -9,6 +9,7 @@ public class GameTests
 	public void DroneFliesHoversAndIsFollowed()
 	{
 		Play.Load(0);
+		Assert.InRange(Play.Drone.transform.position.y, 49.5f, 50.5f);
 		Play.Run(250);
 		Play.Fly("Vertical", 10);
 		Vector3 drone = Play.Drone.transform.position;
@@ -186,6 +187,7 @@ public class GameTests
 		Play.Key(KeyCode.I, 50);
 		Assert.True(Play.Get<Sensor>("Sensor").activated);
 		Assert.InRange(Play.Get<Renderer>("Sensor").material.color.a, 0.1f, 0.61f);
+		Assert.Equal(154 / 255f, Play.Get<Renderer>("Sensor").material.color.r, 3);
 		Assert.True(Hint("Metal"));
 		Assert.False(Hint("Food"));
 		Play.Get<Sensor>("Sensor").resourceType = Resource.Plastic;
