@@ -35,6 +35,7 @@ public class Health : MonoBehaviour
 	private float m_maxLife; // Maximum helath level
 	private bool m_death;
 	private Timer timer = new Timer();
+	private volatile bool m_restart; // Set by the timer, read by Update
 
 
     // Use this for initialization
@@ -99,17 +100,22 @@ public class Health : MonoBehaviour
 	}
 
 	/// <summary>
-	/// System.Timers raises Elapsed on a thread-pool thread, not on Unity's main thread.
+	/// System.Timers raises Elapsed on a thread-pool thread, not on Unity's main thread, so the
+	/// level is loaded by the next Update.
 	/// </summary>
 	private void TimerElapsed(System.Object sender, ElapsedEventArgs e) {
 		// Stop the timer
+		timer.Stop();
 		timer.Elapsed -= new ElapsedEventHandler(TimerElapsed);
-		restartGame();
+		m_restart = true;
 	}
 
 	// Update is called once per frame
 	void Update ()
 	{
+		if (m_restart)
+			restartGame();
+
 		// Check if the player is still alive
 		if (Running && m_death == false) {
 
