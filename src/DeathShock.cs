@@ -16,8 +16,9 @@ public class DeathShock : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	       // The offsets are only ever positive, up to 5 on x and 20 on z, so the shake sits to
-	       // one side of the saved position. y keeps its last value, which starts at zero.
+	       // one side of the saved position. y stays at the saved height.
 	       shock.x = position.x + (Random.value * 5); 
+	       shock.y = position.y;
 		   shock.z = position.z + (Random.value * 20);
 		   transform.localPosition = shock;
 	}

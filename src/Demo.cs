@@ -100,7 +100,7 @@ public class Demo : MonoBehaviour
 			_b = (byte) Random.Range(0, 255);
 			_a = (byte) Random.Range(64, 255);
 			
-			_textureIndex = Random.Range(0, Textures.Length - 1);
+			_textureIndex = Random.Range(0, Textures.Length);
 		}
 		
 		if(GUILayout.Button("Reset"))

@@ -115,6 +115,8 @@ public class UpdateNumber : MonoBehaviour {
             // The pulse brightens the color and widens the bar from 0.8 up to 0.95.
             m_sliderImg.color = SliderColor + Color.white * (flippingValue);
             width += 0.15f * flippingValue;
+        } else {
+            m_sliderImg.color = SliderColor;
         }
         
         m_slider.localScale = new Vector3(width, currentIndicatorHeight, 1);
