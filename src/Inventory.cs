@@ -58,15 +58,15 @@ public class Inventory : MonoBehaviour
 	}
 
 	private void createUpgradePlans() {
-		this.UpgradePlans = new UpgradePlan[2];
+		this.UpgradePlans = new UpgradePlan[(int) Upgrade.Quantity];
 		UpgradePlan metalDetectorPlan = new UpgradePlan (Upgrade.MetalDetector, "metal detector");
 		metalDetectorPlan.requiredResources.Add (new ResourceRequirement (Resource.Metal, 1));
 		metalDetectorPlan.requiredResources.Add (new ResourceRequirement (Resource.Plastic, 2));
-		this.UpgradePlans [0] = metalDetectorPlan;
+		this.UpgradePlans [(int) Upgrade.MetalDetector] = metalDetectorPlan;
 		
 		UpgradePlan strengthPlan = new UpgradePlan (Upgrade.StrengthUpgrade, "strength upgrade");
 		strengthPlan.requiredResources.Add (new ResourceRequirement (Resource.Metal, 10));
-		this.UpgradePlans [1] = strengthPlan;
+		this.UpgradePlans [(int) Upgrade.StrengthUpgrade] = strengthPlan;
 		
 	}
 	
@@ -127,18 +127,18 @@ public class Inventory : MonoBehaviour
 	}
 
 	public void reset() {
-		this.Upgrades = new bool[2];
-		for (int i = 0; i < 2; ++i) {
+		this.Upgrades = new bool[(int) Upgrade.Quantity];
+		for (int i = 0; i < (int) Upgrade.Quantity; ++i) {
 			// reset leaves nothing crafted, so every upgrade can be crafted once.
 			this.Upgrades[i] = false;
 		}
 
-		this.Resources = new int[3];
-		for (int i = 0; i < 3; ++i) {
+		this.Resources = new int[(int) Resource.Quantity];
+		for (int i = 0; i < (int) Resource.Quantity; ++i) {
 			this.Resources[i] = 0;
 		}
-		// After a reset the resource at index 0 starts at 1 and the others at 0.
-		this.Resources [0] = 1;
+		// After a reset Metal starts at 1 and the others at 0.
+		this.Resources [(int) Resource.Metal] = 1;
 	}
 
 
