@@ -18,7 +18,7 @@ public class PickUpAnimation : MonoBehaviour
 	private float m_startPositionY;
 	private Vector3 m_translationVector;
 	private RaycastHit m_raycastHit;
-	private GameObject m_carryiedObject;
+	private GameObject m_carriedObject;
 	private bool m_hasObject;
 	private float m_timeTillGoUpAgain;
 	private float m_timeTillPickupIsPossible;
@@ -63,10 +63,10 @@ public class PickUpAnimation : MonoBehaviour
 	public void releaseObject() {
 		Debug.Log("[PickupAnimation] release Object");
 		if (m_hasObject) {
-			Debug.Log(m_carryiedObject);
+			Debug.Log(m_carriedObject);
 			// The object is detached from the drone, so it stops moving with it.
-			m_carryiedObject.transform.SetParent(null);
-			m_carryiedObject = null;
+			m_carriedObject.transform.SetParent(null);
+			m_carriedObject = null;
 			m_hasObject = false;
 			
 			// make the object subjected to gravity again.
@@ -138,7 +138,7 @@ public class PickUpAnimation : MonoBehaviour
 		m_animationActive = false;
 		m_currentState = State.None;
 		m_hasObject = false;
-		m_carryiedObject = null;
+		m_carriedObject = null;
 	}
 	
 
@@ -218,7 +218,7 @@ public class PickUpAnimation : MonoBehaviour
 	
 	private void takeObject() {
 		m_currentState = State.Wait;
-		m_carryiedObject = m_raycastHit.collider.gameObject; // take the resource object's instance
+		m_carriedObject = m_raycastHit.collider.gameObject; // take the resource object's instance
 		
 		Debug.Log (m_raycastHit.collider.gameObject.transform.parent);
 		// Making the object a child of the drone carries it along on the way up.
@@ -228,7 +228,7 @@ public class PickUpAnimation : MonoBehaviour
 		// do not use gravity anymore!
 		m_raycastHit.rigidbody.useGravity = false;
 		
-		Debug.Log ("[PickUpAnimation] [takeObject] parent = " + m_carryiedObject.transform.parent);
+		Debug.Log ("[PickUpAnimation] [takeObject] parent = " + m_carriedObject.transform.parent);
 		m_timeTillGoUpAgain = waitTimeAtBottomInSeconds;
 	}
 	
@@ -239,7 +239,7 @@ public class PickUpAnimation : MonoBehaviour
 		m_currentState = State.None;
 
 		enableQuadroController(true);
-		Debug.Log ("[PickUpAnimation] [finishPickup] parent = " + m_carryiedObject.transform.parent);
+		Debug.Log ("[PickUpAnimation] [finishPickup] parent = " + m_carriedObject.transform.parent);
 	}
 
 	private void enableQuadroController(bool enable) {

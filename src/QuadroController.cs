@@ -26,7 +26,7 @@ public class QuadroController : MonoBehaviour
 	/// <summary>
 	/// The target distance to the floor that the height eases toward.
 	/// </summary>
-	private float should = 50.0f;
+	private float targetDepth = 50.0f;
 	
 	// Use this for initialization
 	void Start ()
@@ -60,7 +60,7 @@ public class QuadroController : MonoBehaviour
 		}
 	}
 	
-	private void doHoricontal(float translation) {
+	private void doHorizontal(float translation) {
 		if (m_lastH > 0.0f) {
 			m_lastH -= Time.deltaTime * speedToInitRotation;
 			if (m_lastH < 0.0f) {
@@ -92,7 +92,7 @@ public class QuadroController : MonoBehaviour
 		
 		// try to reset to initial values
 		doVertical(v);
-		doHoricontal(h);
+		doHorizontal(h);
 		
 		rotation.eulerAngles = new Vector3 (m_lastV, 0.0f, m_lastH);
 		transform.localRotation = rotation;
@@ -115,7 +115,7 @@ public class QuadroController : MonoBehaviour
 		float depth = getDepth ();
 		// A simple spring toward the target: 20 units too low moves up about 40 units a second.
 		// When no floor is hit, depth is 0, so the drone keeps climbing.
-		height += (should - depth) * Time.deltaTime * 2;
+		height += (targetDepth - depth) * Time.deltaTime * 2;
 		location.y = height;
 		transform.localPosition = location;
 	}

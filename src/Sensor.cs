@@ -11,7 +11,7 @@ public class Sensor : MonoBehaviour
 	public float upperLimit = 0.6f;
 	public float lowerLimit = 0.1f;
 	public float interator = 0.009f;
-	float i;
+	float alpha;
 	bool maxReached;
 	
 	// Use this for initialization
@@ -22,27 +22,27 @@ public class Sensor : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Steps i up to upperLimit, then down to lowerLimit, by interator each frame.
+	/// Steps alpha up to upperLimit, then down to lowerLimit, by interator each frame.
 	/// </summary>
 	void sensorAnimation()
 	{
-		if(i < lowerLimit)
+		if(alpha < lowerLimit)
 		{
-			i+=interator;
+			alpha+=interator;
 			maxReached = false;
 		}
-		else if(maxReached && i < upperLimit)
+		else if(maxReached && alpha < upperLimit)
 		{
-			i-= interator;
+			alpha-= interator;
 		}
-		else if(i > upperLimit)
+		else if(alpha > upperLimit)
 		{
-			i-= interator;
+			alpha-= interator;
 			maxReached = true;
 		}
-		else if(i < upperLimit)
+		else if(alpha < upperLimit)
 		{
-			i+=interator;
+			alpha+=interator;
 		}
 	}
 
@@ -57,7 +57,7 @@ public class Sensor : MonoBehaviour
 		
 		if (activated)
 		{
-			GetComponent<Renderer>().material.color = new Color(154 / 255f, 7 / 255f, 65 / 255f, i);
+			GetComponent<Renderer>().material.color = new Color(154 / 255f, 7 / 255f, 65 / 255f, alpha);
 			sensorAnimation();
 		}
 	}
